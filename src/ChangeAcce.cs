@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class ChangeAcce : MonoBehaviour {
+
+    RaceManager racemanager;
+
+	// Use this for initialization
+	void Start () {
+        // Finds the scene object named RaceManager once; it must exist when Start runs.
+        racemanager = GameObject.Find
+               ("RaceManager").GetComponent<RaceManager>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    void OnClick()
+    {
+        racemanager.ChangeToAcce();
+    }
+}
