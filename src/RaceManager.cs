@@ -775,9 +775,10 @@ public class RaceManager : MonoBehaviour {
 			
 		}
 		
+		public AudioClip hornClip;
 		void playHorn()
 		{
-				
+			audio.PlayOneShot(hornClip);
 		}
 		
 		/*
