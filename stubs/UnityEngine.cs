@@ -309,12 +309,13 @@ namespace UnityEngine
         public static void Frame(float seconds)
         {
             Time.deltaTime = seconds * Time.timeScale;
+            Routine[] waiting = routines.ToArray();  // those started in this frame wait from the next
             MonoBehaviour[] behaviours = GameObject.all.SelectMany(g => g.GetComponents<MonoBehaviour>()).ToArray();
             foreach (MonoBehaviour b in behaviours)
                 if (!b.started && Live(b)) { b.started = true; Call(b, "Start", null); }
             foreach (MonoBehaviour b in behaviours)
                 if (b.started && Live(b)) Call(b, "Update", null);
-            foreach (Routine r in routines.ToArray())
+            foreach (Routine r in waiting)
             {
                 if (!routines.Contains(r) || (r.wait -= Time.deltaTime) > 0.0001f) continue;
                 if (r.body != null) Step(r);
