@@ -80,6 +80,7 @@ for (int tick = 1; !race.EndPanel.activeSelf; tick++)
 }
 Console.WriteLine("End: position " + Label("lblEndPosition").text + ", " + (GameObject.Find("btnNext") != null ? "Next" : "Restart")
 	+ " shown, " + Application.loadedLevelName + " cleared " + PlayerPrefs.GetInt("isLevelCleared1"));
-levels = Scenes.Menu().GetComponent<LevelManager>();
+gui = Scenes.Menu();
+levels = gui.GetComponent<LevelManager>();
 Engine.Frame(0.1f);
-Console.WriteLine("Back in the menu, locked levels " + string.Join(",", levels.btnLevels.Where(b => b.transform.FindChild("LockIcon").GetComponent<Image>().enabled).Select(b => b.name)));
+ShowMenu("Back in the menu");
