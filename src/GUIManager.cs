@@ -115,13 +115,16 @@ public class GUIManager : MonoBehaviour
     {
         if (AdsControl.Instance.GetRewardAvailable())
         {
-            AdsControl.Instance.ShowRewardVideo();
-            int currCoinNo = PlayerPrefs.GetInt("totalCoins");
-            // Stored 1200 becomes 1700; the balance is reread from PlayerPrefs each time.
-            currCoinNo += 500;
-            PlayerPrefs.SetInt("totalCoins", currCoinNo);
-            updateCoinsLabel();
-            HideRewardPopUp();
+            // The reward is paid only when the ad service reports the video watched to the end.
+            AdsControl.Instance.ShowRewardVideo(delegate
+            {
+                int currCoinNo = PlayerPrefs.GetInt("totalCoins");
+                // Stored 1200 becomes 1700; the balance is reread from PlayerPrefs each time.
+                currCoinNo += 500;
+                PlayerPrefs.SetInt("totalCoins", currCoinNo);
+                updateCoinsLabel();
+                HideRewardPopUp();
+            });
         }
         else
         {

@@ -79,6 +79,12 @@ public class MenuTests : SceneTest
 		Assert.Equal("1200", gui.lblCoins[0].text);
 
 		AdsControl.Instance.rewardAvailable = true;
+		AdsControl.Instance.rewardWatched = false;
+		gui.PlayVideo();
+		Assert.Equal(1200, PlayerPrefs.GetInt("totalCoins"));
+		Assert.True(gui.rewardPopup.activeSelf);
+
+		AdsControl.Instance.rewardWatched = true;
 		gui.PlayVideo();
 		Assert.Contains("Ads: reward video shown", output.ToString());
 		Assert.Equal(1700, PlayerPrefs.GetInt("totalCoins"));

@@ -19,6 +19,7 @@ public abstract class SceneTest : IDisposable
 		Time.timeScale = 1;
 		AudioListener.pause = false;
 		AdsControl.Instance.rewardAvailable = true;
+		AdsControl.Instance.rewardWatched = true;
 		Console.SetOut(output);
 	}
 
