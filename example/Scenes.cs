@@ -29,7 +29,7 @@ public static class Scenes
 		for (float t = step / 2; t < seconds; t += step) Engine.Frame(step);
 	}
 
-	/// <summary>"Main GUI": the menu's four panels, the reward popup, the coin labels, the level
+	/// <summary>"Main GUI": the menu's five panels, the reward popup, the coin labels, the level
 	/// buttons with their lock icons and the sound button.</summary>
 	public static GUIManager Menu()
 	{
@@ -37,7 +37,7 @@ public static class Scenes
 		Application.levels = Levels;
 		GameObject canvas = Make("Canvas");
 		GUIManager gui = canvas.AddComponent<GUIManager>();
-		gui.panels = new[] { Make("MainPanel", canvas), Hidden("CarSelectPanel", canvas), Hidden("LevelSelectPanel", canvas), Hidden("LevelDetailsPanel", canvas) };
+		gui.panels = new[] { Make("MainPanel", canvas), Hidden("CarSelectPanel", canvas), Hidden("LevelSelectPanel", canvas), Hidden("LevelDetailsPanel", canvas), Hidden("InAppPanel", canvas) };
 		gui.rewardPopup = Hidden("RewardPopup", canvas);
 		gui.message = Make("Message", gui.rewardPopup).AddComponent<Text>();
 		gui.message.text = "Watch ad video to get 500 coins";

@@ -51,7 +51,7 @@ public class MenuTests : SceneTest
 		Assert.Equal("CarSelectPanel", Shown());
 		gui.btnBack();
 		gui.openInAppPanel();
-		Assert.Equal("LevelSelectPanel", Shown());
+		Assert.Equal("InAppPanel", Shown());
 	}
 
 	string Shown()
