@@ -559,6 +559,8 @@ public class RaceManager : MonoBehaviour {
 				
 				myCar.carGameObject.GetComponent<CarControllerV2>().enabled=false;
 				StopCoroutine("incrementTimer");
+				// The place is taken now, so an AI car finishing before the end screen comes after.
+				winners.Add(myCar);
 				
 				Invoke("showGameOver",1);
 			}
@@ -667,9 +669,8 @@ public class RaceManager : MonoBehaviour {
 			ingamePanel.SetActive(false);
 
 
-			// winners holds only AI cars that finished before the player, so this is the player's
-			// finishing place.
-			int totalPosition = winners.Count + 1; 
+			// winners holds the finishers in order, the player among them.
+			int totalPosition = winners.IndexOf(myCar) + 1; 
 			endPosition.text=(totalPosition)+"/"+(aicarscount+1);
 			// A top-three finish clears the track: "Game_Track7" stores isLevelCleared7 = 1.
 			// int.Parse throws if the scene name minus "Game_Track" is not a whole number.

@@ -151,7 +151,8 @@ public class RaceTests : SceneTest
 		Drive(ai, 3);
 		Assert.False(ai.GetComponent<SmartAICar2_3>().enabled);
 		race.checkpointPassedAI(ai, 1);
-		race.showGameOver();
+		Drive(race.myCarGameObject, 3);
+		Scenes.Play(1);
 		Assert.Equal("2/3", Label("lblEndPosition"));
 	}
 
@@ -161,6 +162,7 @@ public class RaceTests : SceneTest
 		Start();
 		Scenes.Play(5);
 		Drive(race.myCarGameObject, 3);
+		Drive(GameObject.Find("AICAR0"), 3);
 		Assert.False(Controller.enabled);
 		Assert.Null(GameObject.Find("End"));
 		Scenes.Play(1);
