@@ -601,6 +601,9 @@ public class RaceManager : MonoBehaviour {
 	    */
 		public void restartCar()
 		{
+			// Before the first checkpoint there is none to put the car back on.
+			if(myCar.lastWaypoint==-1)
+				return;
 			//Clear any velocity
 			myCar.carGameObject.rigidbody.velocity=Vector3.zero;
 			
