@@ -75,9 +75,6 @@ public class RaceManager : MonoBehaviour {
 		
 		public GameObject AcceOk,TurnOk;
 		
-		public RaceManager()
-		{
-		}
 		/// <summary>
 		/// Order matters here. AI cars take start positions first and the player takes one of those
 		/// left. allCars is filled before calculatePosition starts.
@@ -187,7 +184,7 @@ public class RaceManager : MonoBehaviour {
 		
 		void updateTime() {
 
-			lblTimer.text = getTimeString(timer).ToString();
+			lblTimer.text = getTimeString(timer);
 		    
 		}
 		
@@ -282,34 +279,24 @@ public class RaceManager : MonoBehaviour {
 			switch(difficulty)
 			{
 			case 1: engineTorque=300;
-					int maxSpeed=250;
 					break;
 			case 2: engineTorque=600;
-					maxSpeed=250;
 					break;
 			case 3: engineTorque=900;
-					maxSpeed=250;
 					break;
 			case 4: engineTorque=1200;
-					maxSpeed=250;
 					break;
 			case 5: engineTorque=1500;
-					maxSpeed=250;
 					break;
 			case 6: engineTorque=1800;
-					maxSpeed=250;
 					break;
 			case 7: engineTorque=2000;
-					maxSpeed=250;
 					break;
 			case 8: engineTorque=2300;
-					maxSpeed=250;
 					break;
 			case 9: engineTorque=2600;
-					maxSpeed=250;
 					break; 
 			case 10: engineTorque=3000;
-					maxSpeed=250;
 					break;
 				
 			}
@@ -469,8 +456,7 @@ public class RaceManager : MonoBehaviour {
 			 // myPosition is 1-based and is updated only once the race has started.
 			 if(raceStart)
 			    {
-				myPosition=myCarPosition;
-				myPosition=myPosition+1;}
+				myPosition=myCarPosition+1;}
 			 StartCoroutine("calculatePosition");
 		}
 		
@@ -756,7 +742,6 @@ public class RaceManager : MonoBehaviour {
 				if(myCar.lastWaypoint==-1)
 					return;
 				float distance = Vector3.Distance(myCar.carGameObject.transform.position,waypoints[myCar.lastWaypoint].transform.position);
-				float qualityMultiplier= 1;
 				if(distance > lastDistanceTolastCP)
 				{
 					//wrong direction
