@@ -219,13 +219,13 @@ public class RaceManager : MonoBehaviour {
 		
 		
 		/// <summary>
-		/// Ticks once per second. Ticks one to three light red, yellow and green (i 0 to 2). The
-		/// fourth tick hides the lights and starts the race, about 4 seconds after Start.
+		/// Ticks once per second. Ticks one to three light red, yellow and green (lightIndex 0 to 2).
+		/// The fourth tick hides the lights and starts the race, about 4 seconds after Start.
 		/// </summary>
 		private IEnumerator startRace()
 		{
 			yield return new WaitForSeconds(1);
-			if (i>2)
+			if (lightIndex>2)
 			{
 				startLights.SetActive(false);	
 				raceStart = true;
@@ -233,14 +233,14 @@ public class RaceManager : MonoBehaviour {
 			}
 			else
 			{
-				lights[i].SetActive(true);
-				i++;
+				lights[lightIndex].SetActive(true);
+				lightIndex++;
 				StartCoroutine("startRace");
 				// The car is free to move from the first light on.
 				myCar.carGameObject.rigidbody.isKinematic=false;
 			}
 		}
-		private int i = 0;
+		private int lightIndex = 0;
 		/*****
 		populate all the waypoints into a list
 		*******/
@@ -796,8 +796,8 @@ public class RaceManager : MonoBehaviour {
 		/// </summary>
 		public void ChangeToTurn()
 		{
-			int i = PlayerPrefs.GetInt ("Tilt");
-			if(i==0)
+			int tilt = PlayerPrefs.GetInt ("Tilt");
+			if(tilt==0)
 			{
 				myCar.carGameObject.GetComponent<CarControllerV2> ().mobileController = true;
 				myCar.carGameObject.GetComponent<CarControllerV2> ().useAccelerometerForSteer = false;
@@ -817,8 +817,8 @@ public class RaceManager : MonoBehaviour {
 		/// </summary>
 		public void ChangeToAcce()
 		{
-			int i = PlayerPrefs.GetInt ("Tilt");
-			if(i==1)
+			int tilt = PlayerPrefs.GetInt ("Tilt");
+			if(tilt==1)
 			{
 				myCar.carGameObject.GetComponent<CarControllerV2> ().mobileController = true;
 				myCar.carGameObject.GetComponent<CarControllerV2> ().useAccelerometerForSteer = true;
@@ -839,8 +839,8 @@ public class RaceManager : MonoBehaviour {
 		/// </summary>
 		public void ShowTilt()
 		{
-			int i = PlayerPrefs.GetInt ("Tilt");
-			if(i==0)
+			int tilt = PlayerPrefs.GetInt ("Tilt");
+			if(tilt==0)
 			{
 				myCar.carGameObject.GetComponent<CarControllerV2> ().mobileController = true;
 				myCar.carGameObject.GetComponent<CarControllerV2> ().useAccelerometerForSteer = true;
